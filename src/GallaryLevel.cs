@@ -1,6 +1,15 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// Each level gallery button instance picks one of these roles in the inspector.
+/// </summary>
+public enum LEVEL_GALLARY
+{
+    LEVEL_NEXT,
+    LEVEL_PREV
+}
+
 [Serializable]
 public class GallaryLevel : MonoBehaviour
 {

@@ -2,6 +2,16 @@ using System;
 using System.Collections;
 using UnityEngine;
 
+/// <summary>
+/// Each map gallery button instance picks one of these roles in the inspector.
+/// </summary>
+public enum SCENE_GALLARY
+{
+    SCENE_NEXT,
+    SCENE_PREV,
+    SCENE_BUY
+}
+
 [Serializable]
 public class GallaryScene : MonoBehaviour
 {

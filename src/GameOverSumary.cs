@@ -36,7 +36,7 @@ public class GameOverSumary : MonoBehaviour
         scale.z = 1;
         var svMat = GUI.matrix;
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
-        myVar = int.Parse(CarControl2.distancecounter);
+        myVar = (int)CarControl2.distancecounter;
         GUI.Label(new Rect(Screen.width - 300, 50, 230, 50), "Game Over Sumary", style);
         ttldist.text = myVar.ToString();
         ttlcoins.text = CarControl2.coincounter.ToString();

@@ -1,6 +1,25 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// Each menu button instance picks one of these roles in the inspector.
+/// </summary>
+public enum MainMenu
+{
+    CAR_NEXT,
+    CAR_MORE,
+    SCENE_NEXT,
+    SCENE_BACK,
+    LEVEL_BACK,
+    LEVEL_START,
+    MAINMENU,
+    RETRY,
+    RESUME,
+    PAUSE,
+    NEXTLEVEL,
+    EXIT
+}
+
 [Serializable]
 public class MainMenuButtons : MonoBehaviour
 {

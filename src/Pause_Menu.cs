@@ -1,6 +1,12 @@
 using System;
 using UnityEngine;
 
+public enum PauseMenu
+{
+	RESUME,
+	PAUSE
+}
+
 [System.Serializable]
 public	class Pause_Menu : MonoBehaviour {
 	
