@@ -427,7 +427,6 @@ if(IsMobile() == false)
 			pause_menu.SetActive(false);
 			pause_texture.active = false;
 		
-			yield return new WaitForSeconds(0.5f);
 			Time.timeScale = 0;
 			
 			total_coins = PlayerPrefs.GetInt("coins");

@@ -66,16 +66,10 @@ public class GallaryCar : MonoBehaviour
 			cur_car = 0;
 		
 		PlayerPrefs.SetInt("scene",cur_car);
-		// Every showroom load overwrites the coin balance and ownership flags. car_3 is marked
-		// owned.
-		PlayerPrefs.SetInt("coins",0);
-		
-		
+		// Every showroom load keeps the coin balance and the cars bought, and sets car_0 unowned,
+		// "car" to 0 and car_3 owned.
 		PlayerPrefs.SetInt("car_0",0);
 		PlayerPrefs.SetInt("car",0);
-		
-		PlayerPrefs.SetInt("car_1",0);
-		PlayerPrefs.SetInt("car_2",0);
 		
 		
 		PlayerPrefs.SetInt("car_3",1);	// this car is purchased

@@ -40,9 +40,6 @@ public class GallaryScene : MonoBehaviour
             cur_scene = 0;
         PlayerPrefs.SetInt("scene", cur_scene);
         PlayerPrefs.SetInt("scene_0", 1);
-        PlayerPrefs.SetInt("scene_1", 0);
-        PlayerPrefs.SetInt("scene_1", 0);
-        PlayerPrefs.SetInt("scene_2", 0);
         if (MenuMusic.is_Music_On)
             GameObject.Find("MainMusic").SendMessage("MainMenuMusicOn");
         else

@@ -135,11 +135,11 @@ public class MainMenuButtons : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("scene_0") == 1 && PlayerPrefs.GetInt("scene") == 0)
                 {
-                    Application.LoadLevel("lvl1_" + GallaryLevel.cur_level++);
+                    Application.LoadLevel("lvl1_" + ++GallaryLevel.cur_level);
                 }
                 if (PlayerPrefs.GetInt("scene_1") == 1 && PlayerPrefs.GetInt("scene") == 1)
                 {
-                    Application.LoadLevel("lvl2_" + GallaryLevel.cur_level++);
+                    Application.LoadLevel("lvl2_" + ++GallaryLevel.cur_level);
                 }
             }
                 break;
