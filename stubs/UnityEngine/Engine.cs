@@ -72,7 +72,6 @@ namespace UnityEngine
 			}
 			Each("LateUpdate");
 			draws.Clear();
-			GUI.matrix = Matrix4x4.identity;
 			Each("OnGUI");
 			foreach (var obj in destroyed)
 				Remove(obj);
@@ -124,6 +123,9 @@ namespace UnityEngine
 				if (script.destroyed || !script.gameObject.activeInHierarchy)
 					continue;
 				Begin(script);
+				// Each OnGUI call begins with the GUI's matrix and colour reset, as in Unity.
+				GUI.matrix = Matrix4x4.identity;
+				GUI.color = Color.white;
 				Call(script, method);
 			}
 		}
