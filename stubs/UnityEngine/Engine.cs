@@ -124,8 +124,11 @@ namespace UnityEngine
 					continue;
 				Begin(script);
 				// Each OnGUI call begins with the GUI's matrix and colour reset, as in Unity.
-				GUI.matrix = Matrix4x4.identity;
-				GUI.color = Color.white;
+				if (method == "OnGUI")
+				{
+					GUI.matrix = Matrix4x4.identity;
+					GUI.color = Color.white;
+				}
 				Call(script, method);
 			}
 		}
