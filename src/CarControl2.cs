@@ -399,7 +399,7 @@ if(IsMobile() == false)
 	
 	/// <summary>
 	/// Fills the summary texts and then waits 0.5 s. The panel, the ad and the freeze appear only
-	/// if the car is still flipped after that wait.
+	/// if the car is still flipped, or out of fuel, after that wait.
 	/// </summary>
 	public virtual IEnumerator GameOver()
 	{	
@@ -414,7 +414,7 @@ if(IsMobile() == false)
 		h = 0;
 		
 		yield return new WaitForSeconds(0.5f);
-		if(palat)
+		if(palat || strpos < 0.005f)
 		{
 			print ("Gameover panel activated");
 			gameover_menu.SetActive(true);

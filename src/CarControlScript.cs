@@ -31,7 +31,7 @@ public class CarControlScript : MonoBehaviour
 	
 	public bool palat;
 	
-	static float strpos = 0.12f;
+	float strpos = 0.12f;
 	
 	// Use this for initialization
 	public virtual void Start ()
@@ -107,8 +107,8 @@ public class CarControlScript : MonoBehaviour
 		
 		Debug.Log("trigfunction :"+trigfunction.x);
 		
-		// Below 0.005 fuel, or when flipped, input is ignored and the motors keep their last
-		// setting.
+		// When flipped, input is ignored and the motors keep their last setting. Below 0.005 fuel
+		// the motors are turned off.
 		if(palat == false && strpos >= 0.005f)
 		{
 		
@@ -136,6 +136,10 @@ public class CarControlScript : MonoBehaviour
 										if(Mathf.Abs(angle) > 10)
 											rigidbody.AddTorque(0, 0, angle*angle*angle, ForceMode.Impulse);
 				}
+		}else if(strpos < 0.005f)
+		{
+			LeftWheel.hingeJoint.useMotor = false;
+			RightWheel.hingeJoint.useMotor = false;
 		}
 	}
 	

@@ -24,7 +24,7 @@ public class CarSpeedControl : MonoBehaviour
 	/// A stationary touch on the right half sets forward and one on the left half sets back. A
 	/// touch exactly at the middle sets neither.
 	/// </summary>
-	public virtual void FixedUpdate()
+	public virtual void Update()
 	{
 		if(Input.touchCount > 0)
 		{

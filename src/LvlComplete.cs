@@ -16,7 +16,7 @@ public class LvlComplete : MonoBehaviour
         if (other.gameObject.tag == "playercar")
         {
             StartCoroutine(Complete.LevelComplete());
-            currentlevel = PlayerPrefs.GetInt("level_" + GallaryLevel.cur_level);
+            currentlevel = GallaryLevel.cur_level;
             currentlevel++;
             PlayerPrefs.SetInt("level_" + currentlevel, 1);
         }

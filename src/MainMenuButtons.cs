@@ -124,6 +124,8 @@ public class MainMenuButtons : MonoBehaviour
                     Application.LoadLevel("lvl1_" + GallaryLevel.cur_level);
                 if (PlayerPrefs.GetInt("scene_1") == 1 && PlayerPrefs.GetInt("scene") == 1)
                     Application.LoadLevel("lvl2_" + GallaryLevel.cur_level);
+                if (PlayerPrefs.GetInt("scene_" + GallaryScene.cur_scene) == 1 && GallaryScene.cur_scene == 2)
+                    Application.LoadLevel("lvl2_" + GallaryLevel.cur_level);
                 break;
             case MainMenu.RESUME:
                 Time.timeScale = 1;
@@ -138,6 +140,10 @@ public class MainMenuButtons : MonoBehaviour
                     Application.LoadLevel("lvl1_" + ++GallaryLevel.cur_level);
                 }
                 if (PlayerPrefs.GetInt("scene_1") == 1 && PlayerPrefs.GetInt("scene") == 1)
+                {
+                    Application.LoadLevel("lvl2_" + ++GallaryLevel.cur_level);
+                }
+                if (PlayerPrefs.GetInt("scene_" + GallaryScene.cur_scene) == 1 && GallaryScene.cur_scene == 2)
                 {
                     Application.LoadLevel("lvl2_" + ++GallaryLevel.cur_level);
                 }

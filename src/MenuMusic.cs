@@ -94,12 +94,12 @@ public class MenuMusic : MonoBehaviour {
 			if(is_Music_On==bol){	
 				is_Music_On=false;
 				GameObject.Find("MainMusic").SendMessage("MainMenuMusicOff");							
-				menuSound.texture=this.Sound_tex_on[0];
+				menuSound.texture=this.Sound_tex_off[0];
 				audio.PlayOneShot(click);				
 				PlayerPrefs.SetInt("music",0);
 			}else{
 				is_Music_On=true;
-				menuSound.texture=this.Sound_tex_off[0];
+				menuSound.texture=this.Sound_tex_on[0];
 				PlayerPrefs.SetInt("music",1);
 				GameObject.Find("MainMusic").SendMessage("MainMenuMusicOn");
 			}

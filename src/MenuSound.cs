@@ -11,9 +11,9 @@ public class MenuSound : MonoBehaviour {
 	public static bool is_touch_on_btn;
 
 	public virtual void Start () {
-		if(PlayerPrefs.GetInt("is_first time game install ")==0){
+		if(PlayerPrefs.GetInt("is_first time sound install ")==0){
 			
-			PlayerPrefs.SetInt("is_first time game install ",1);
+			PlayerPrefs.SetInt("is_first time sound install ",1);
 			PlayerPrefs.SetInt("sound",1);
 			is_Sound_On = true;
 		}
@@ -90,12 +90,12 @@ public class MenuSound : MonoBehaviour {
 		if(!IsMobile()){
 			if(is_Sound_On==bol){	
 				is_Sound_On=false;
-				menuSound.texture=this.Sound_tex_on[0];
+				menuSound.texture=this.Sound_tex_off[0];
 				audio.PlayOneShot(click);				
 				PlayerPrefs.SetInt("sound",0);
 			}else{
 				is_Sound_On=true;
-				menuSound.texture=this.Sound_tex_off[0];
+				menuSound.texture=this.Sound_tex_on[0];
 				PlayerPrefs.SetInt("sound",1);
 			}
 		}

@@ -78,12 +78,12 @@ public class Jobs : Game
 	{
 		Start("MenuVehicle");
 		var music = GameObject.Find("MainMusic").audio;
-		bool was = music.isPlaying;
+		Assert.True(music.isPlaying);
 		Do("click Music");
-		Assert.Equal(!was, music.isPlaying);
-		Assert.Equal(was ? 0 : 1, PlayerPrefs.GetInt("music"));
+		Assert.False(music.isPlaying);
+		Assert.Equal(0, PlayerPrefs.GetInt("music"));
 		Do("click Music");
-		Assert.Equal(was, music.isPlaying);
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]
@@ -107,11 +107,16 @@ public class Jobs : Game
 		Start("lvl1_1", android: true);
 		Do("touch 700 100 Began", "run 1");
 		Assert.Equal("pedal_1", GameObject.Find("Pedal").GetComponent<GUITexture>().texture.name);
+		Assert.Empty(GameObject.Find("Pause").audio.oneShots);
 		Do("touch 700 100 Stationary", "run 60");
 		Assert.True(Car.position.x > 3);
-		Do("touch 700 100 Ended", "run 2");
-		Assert.Equal("pedal_0", GameObject.Find("Pedal").GetComponent<GUITexture>().texture.name);
-		Assert.False(GameObject.Find("LeftWheel").hingeJoint.useMotor);
+		// Released in any frame, with or without a physics step, the pedal lets go.
+		for (int i = 0; i < 6; i++)
+		{
+			Do("touch 700 100 Stationary", "run 1", "touch 700 100 Ended", "run 4");
+			Assert.Equal("pedal_0", GameObject.Find("Pedal").GetComponent<GUITexture>().texture.name);
+			Assert.False(GameObject.Find("LeftWheel").hingeJoint.useMotor);
+		}
 	}
 
 	[Fact]
@@ -150,6 +155,10 @@ public class Jobs : Game
 		Do("click Retry", "run 1");
 		Assert.Equal("lvl1_1", Level);
 		Assert.False(Shown("GameOver"));
+		// An upright car out of fuel ends the run too.
+		Do("axis Horizontal -1", "button Fire1 1", "run 2400");
+		Assert.True(Shown("GameOver"));
+		Assert.InRange(Tilt, -20, 20);
 	}
 
 	[Fact]
@@ -164,6 +173,7 @@ public class Jobs : Game
 		Assert.StartsWith("Total Coins : 37", Text("TotalCoins"));
 		Assert.True(ads < Ads);
 		Assert.Equal(1, PlayerPrefs.GetInt("level1_1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("level_2"));
 		Do("click NextLevel", "run 1");
 		Assert.Equal("lvl1_2", Level);
 	}
@@ -224,5 +234,11 @@ public class Jobs : Game
 		Assert.True(Tilt < -10);
 		Do("axis Horizontal 0", "button Fire1 1", "run 60", "button Fire1 0", "run 60");
 		Assert.InRange(Tilt, -10, 10);
+		// A new run starts with a full tank, and an empty one turns the motors off.
+		Start(Scenes.keyboardLevel);
+		Do("axis Horizontal 1", "button Fire1 1", "run 1");
+		Assert.True(Width("FuelBar") > fuel - 1);
+		Do("run 2200");
+		Assert.False(GameObject.Find("LeftWheel").hingeJoint.useMotor);
 	}
 }
