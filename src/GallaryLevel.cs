@@ -52,8 +52,8 @@ public class GallaryLevel : MonoBehaviour
         PlayerPrefs.SetInt("level_0", 1);
         if (PlayerPrefs.GetInt("level_" + cur_level) == 1)
         {
-            (buy_texture as Component).gameObject.active = false;
-            (lock_texture as Component).gameObject.active = false;
+            buy_texture.gameObject.active = false;
+            lock_texture.gameObject.active = false;
         }
     }
     public virtual void Update()
@@ -121,13 +121,13 @@ public class GallaryLevel : MonoBehaviour
                                 lvlno--;
                             PlayerPrefs.SetInt("lvl1_" + lvlno, lvlno);
                             Debug.Log("lvl1_" + lvlno);
-                            (start_texture as Component).gameObject.active = true;
-                            (lock_texture as Component).gameObject.active = false;
+                            start_texture.gameObject.active = true;
+                            lock_texture.gameObject.active = false;
                         }
                         else
                         {
-                            (start_texture as Component).gameObject.active = false;
-                            (lock_texture as Component).gameObject.active = true;
+                            start_texture.gameObject.active = false;
+                            lock_texture.gameObject.active = true;
                         }
                     else if (PlayerPrefs.GetInt("scene_1") == 1 && PlayerPrefs.GetInt("scene") == 1)
                         if (PlayerPrefs.GetInt("level2_" + cur_level) == 1)
@@ -136,13 +136,13 @@ public class GallaryLevel : MonoBehaviour
                                 lvlno--;
                             PlayerPrefs.SetInt("lvl2_" + lvlno, lvlno);
                             Debug.Log("lvl2_" + lvlno);
-                            (start_texture as Component).gameObject.active = true;
-                            (lock_texture as Component).gameObject.active = false;
+                            start_texture.gameObject.active = true;
+                            lock_texture.gameObject.active = false;
                         }
                         else
                         {
-                            (start_texture as Component).gameObject.active = false;
-                            (lock_texture as Component).gameObject.active = true;
+                            start_texture.gameObject.active = false;
+                            lock_texture.gameObject.active = true;
                         }
                 }
             }
@@ -163,13 +163,13 @@ public class GallaryLevel : MonoBehaviour
                             lvlno++;
                         PlayerPrefs.SetInt("lvl1_" + lvlno, lvlno);
                         Debug.Log("lvl1_" + lvlno);
-                        (start_texture as Component).gameObject.active = true;
-                        (lock_texture as Component).gameObject.active = false;
+                        start_texture.gameObject.active = true;
+                        lock_texture.gameObject.active = false;
                     }
                     else
                     {
-                        (start_texture as Component).gameObject.active = false;
-                        (lock_texture as Component).gameObject.active = true;
+                        start_texture.gameObject.active = false;
+                        lock_texture.gameObject.active = true;
                     }
                 else if (PlayerPrefs.GetInt("scene_1") == 1 && PlayerPrefs.GetInt("scene") == 1)
                     if (PlayerPrefs.GetInt("level2_" + cur_level) == 1)
@@ -179,13 +179,13 @@ public class GallaryLevel : MonoBehaviour
                             lvlno++;
                         PlayerPrefs.SetInt("lvl2_" + lvlno, lvlno);
                         Debug.Log("lvl2_" + lvlno);
-                        (start_texture as Component).gameObject.active = true;
-                        (lock_texture as Component).gameObject.active = false;
+                        start_texture.gameObject.active = true;
+                        lock_texture.gameObject.active = false;
                     }
                     else
                     {
-                        (start_texture as Component).gameObject.active = false;
-                        (lock_texture as Component).gameObject.active = true;
+                        start_texture.gameObject.active = false;
+                        lock_texture.gameObject.active = true;
                     }
             }
         }

@@ -44,14 +44,14 @@ public class GallaryScene : MonoBehaviour
             GameObject.Find("MainMusic").SendMessage("MainMenuMusicOn");
         else
             GameObject.Find("MainMusic").SendMessage("MainMenuMusicOff");
-        (no_coins as Component).gameObject.active = false;
+        no_coins.gameObject.active = false;
         Debug.Log("cur_scene" + cur_scene);
         if (PlayerPrefs.GetInt("scene_" + cur_scene) == 1)
         {
-            (buy_texture as Component).gameObject.active = false;
-            (lock_texture as Component).gameObject.active = false;
-            (scene_coins as Component).gameObject.active = false;
-            (no_coins as Component).gameObject.active = false;
+            buy_texture.gameObject.active = false;
+            lock_texture.gameObject.active = false;
+            scene_coins.gameObject.active = false;
+            no_coins.gameObject.active = false;
         }
     }
     public virtual void Update()
@@ -115,16 +115,16 @@ public class GallaryScene : MonoBehaviour
                             total_coins -= 10000;
                             PlayerPrefs.SetInt("scene_" + cur_scene, 1);
                             PlayerPrefs.SetInt("coins", total_coins);
-                            (scene_coins as Component).gameObject.active = false;
-                            (next_texture as Component).gameObject.active = true;
-                            (buy_texture as Component).gameObject.active = false;
-                            (lock_texture as Component).gameObject.active = false;
+                            scene_coins.gameObject.active = false;
+                            next_texture.gameObject.active = true;
+                            buy_texture.gameObject.active = false;
+                            lock_texture.gameObject.active = false;
                         }
                         else
                         {
-                            (no_coins as Component).gameObject.active = true;
+                            no_coins.gameObject.active = true;
                             yield return new WaitForSeconds(1);
-                            (no_coins as Component).gameObject.active = false;
+                            no_coins.gameObject.active = false;
                         }
                             }
                         else if (cur_scene == 2)
@@ -134,15 +134,15 @@ public class GallaryScene : MonoBehaviour
                             total_coins -= 20000;
                             PlayerPrefs.SetInt("scene_" + cur_scene, 1);
                             PlayerPrefs.SetInt("coins", total_coins);
-                            (next_texture as Component).gameObject.active = true;
-                            (buy_texture as Component).gameObject.active = false;
-                            (lock_texture as Component).gameObject.active = false;
+                            next_texture.gameObject.active = true;
+                            buy_texture.gameObject.active = false;
+                            lock_texture.gameObject.active = false;
                         }
                         else
                         {
-                            (no_coins as Component).gameObject.active = true;
+                            no_coins.gameObject.active = true;
                             yield return new WaitForSeconds(1);
-                            (no_coins as Component).gameObject.active = false;
+                            no_coins.gameObject.active = false;
                         }
                         }
                         else if (cur_scene == 3)
@@ -152,15 +152,15 @@ public class GallaryScene : MonoBehaviour
                             total_coins -= 30000;
                             PlayerPrefs.SetInt("scene_" + cur_scene, 1);
                             PlayerPrefs.SetInt("coins", total_coins);
-                            (next_texture as Component).gameObject.active = true;
-                            (buy_texture as Component).gameObject.active = false;
-                            (lock_texture as Component).gameObject.active = false;
+                            next_texture.gameObject.active = true;
+                            buy_texture.gameObject.active = false;
+                            lock_texture.gameObject.active = false;
                         }
                         else
                         {
-                            (no_coins as Component).gameObject.active = true;
+                            no_coins.gameObject.active = true;
                             yield return new WaitForSeconds(1);
-                            (no_coins as Component).gameObject.active = false;
+                            no_coins.gameObject.active = false;
                         }
                     }
                     }
@@ -175,22 +175,22 @@ public class GallaryScene : MonoBehaviour
                     if (PlayerPrefs.GetInt("scene_" + cur_scene) == 1)
                     {
                         PlayerPrefs.SetInt("scene", cur_scene);
-                        (next_texture as Component).gameObject.active = true;
-                        (scene_coins as Component).gameObject.active = false;
-                        (lock_texture as Component).gameObject.active = false;
-                        (buy_texture as Component).gameObject.active = false;
+                        next_texture.gameObject.active = true;
+                        scene_coins.gameObject.active = false;
+                        lock_texture.gameObject.active = false;
+                        buy_texture.gameObject.active = false;
                     }
                     else if (cur_scene == 2)
                     {
-                        (scene_coins as Component).gameObject.active = false;
-                        (lock_texture as Component).gameObject.active = false;
+                        scene_coins.gameObject.active = false;
+                        lock_texture.gameObject.active = false;
                     }
                     else
                     {
-                        (scene_coins as Component).gameObject.active = true;
-                        (next_texture as Component).gameObject.active = false;
-                        (lock_texture as Component).gameObject.active = true;
-                        (buy_texture as Component).gameObject.active = true;
+                        scene_coins.gameObject.active = true;
+                        next_texture.gameObject.active = false;
+                        lock_texture.gameObject.active = true;
+                        buy_texture.gameObject.active = true;
                     }
                 }
             }
@@ -204,20 +204,20 @@ public class GallaryScene : MonoBehaviour
                 if (PlayerPrefs.GetInt("scene_" + cur_scene) == 1)
                 {
                     PlayerPrefs.SetInt("scene", cur_scene);
-                    (scene_coins as Component).gameObject.active = false;
-                    (next_texture as Component).gameObject.active = true;
-                    (lock_texture as Component).gameObject.active = false;
-                    (buy_texture as Component).gameObject.active = false;
+                    scene_coins.gameObject.active = false;
+                    next_texture.gameObject.active = true;
+                    lock_texture.gameObject.active = false;
+                    buy_texture.gameObject.active = false;
                 } else if (cur_scene == 2)
                 {
-                    (lock_texture as Component).gameObject.active = false;
-                    (scene_coins as Component).gameObject.active = false;
+                    lock_texture.gameObject.active = false;
+                    scene_coins.gameObject.active = false;
                 } else
                 {
-                    (next_texture as Component).gameObject.active = false;
-                    (lock_texture as Component).gameObject.active = true;
-                    (buy_texture as Component).gameObject.active = true;
-                    (scene_coins as Component).gameObject.active = true;
+                    next_texture.gameObject.active = false;
+                    lock_texture.gameObject.active = true;
+                    buy_texture.gameObject.active = true;
+                    scene_coins.gameObject.active = true;
                 }
             }
         }

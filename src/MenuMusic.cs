@@ -39,7 +39,7 @@ public class MenuMusic : MonoBehaviour {
 			var touches=Input.touches;
 			foreach(Touch ua in touches){
 				if(ua.phase==TouchPhase.Began){
-					if(menuSound.HitTest(((Vector3)ua.position))){
+					if(menuSound.HitTest(ua.position)){
 						
 						if(is_Music_On){	
 							is_Music_On=false;

@@ -38,7 +38,7 @@ public class MenuSound : MonoBehaviour {
 			var touches=Input.touches;
 			foreach(Touch ua in touches){
 				if(ua.phase==TouchPhase.Began){
-					if(menuSound.HitTest(((Vector3)ua.position))){
+					if(menuSound.HitTest(ua.position)){
 
 						if(is_Sound_On){
 							is_Sound_On=false;

@@ -28,13 +28,13 @@ public	class Pause_Menu : MonoBehaviour {
 			var touches=Input.touches;
 			foreach(Touch ua in touches){				
 				if(ua.phase==TouchPhase.Began){
-					if(car_texture.HitTest(((Vector3)ua.position))){
+					if(car_texture.HitTest(ua.position)){
 						car_texture.texture=this.car_tex2d[1];
 						audio.PlayOneShot(Sound);
 					}
 				}
 				if(ua.phase==TouchPhase.Ended){
-					if(car_texture.HitTest(((Vector3)ua.position))) buttonAction(menu);
+					if(car_texture.HitTest(ua.position)) buttonAction(menu);
 					car_texture.texture=this.car_tex2d[0];
 				}
 				
