@@ -102,7 +102,6 @@ public class GallaryLevel : MonoBehaviour
     }
     public virtual void buttonAction()
     {
-        LEVEL_GALLARY levelgallary = this.levelgallary;
         if (levelgallary != LEVEL_GALLARY.LEVEL_NEXT)
         {
             if (levelgallary == LEVEL_GALLARY.LEVEL_PREV)

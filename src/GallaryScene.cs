@@ -100,7 +100,6 @@ public class GallaryScene : MonoBehaviour
     }
     public virtual IEnumerator buttonAction()
     {
-        SCENE_GALLARY scenegallary = this.scenegallary;
         if (scenegallary != SCENE_GALLARY.SCENE_NEXT)
         {
             if (scenegallary != SCENE_GALLARY.SCENE_PREV)

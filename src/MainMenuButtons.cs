@@ -76,7 +76,6 @@ public class MainMenuButtons : MonoBehaviour
     }
     public virtual void buttonAction()
     {
-        MainMenu menu = this.menu;
         switch (menu)
         {
             case MainMenu.CAR_NEXT:

@@ -36,8 +36,7 @@ public class MenuMusic : MonoBehaviour {
 
 	public virtual void Update () {
 		if(Input.touchCount >0){
-			var touches=Input.touches;
-			foreach(Touch ua in touches){
+			foreach(Touch ua in Input.touches){
 				if(ua.phase==TouchPhase.Began){
 					if(menuSound.HitTest(ua.position)){
 						
@@ -89,9 +88,8 @@ public class MenuMusic : MonoBehaviour {
 	}
 
 	public virtual void OnMouseUp () {
-		var bol=true;
 		if(!IsMobile()){
-			if(is_Music_On==bol){	
+			if(is_Music_On){	
 				is_Music_On=false;
 				GameObject.Find("MainMusic").SendMessage("MainMenuMusicOff");							
 				menuSound.texture=this.Sound_tex_off[0];

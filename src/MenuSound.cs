@@ -35,8 +35,7 @@ public class MenuSound : MonoBehaviour {
 
 	public virtual void Update () {
 		if(Input.touchCount >0){
-			var touches=Input.touches;
-			foreach(Touch ua in touches){
+			foreach(Touch ua in Input.touches){
 				if(ua.phase==TouchPhase.Began){
 					if(menuSound.HitTest(ua.position)){
 
@@ -86,9 +85,8 @@ public class MenuSound : MonoBehaviour {
 	}
 
 	public virtual void OnMouseUp () {
-		var bol=true;
 		if(!IsMobile()){
-			if(is_Sound_On==bol){	
+			if(is_Sound_On){	
 				is_Sound_On=false;
 				menuSound.texture=this.Sound_tex_off[0];
 				audio.PlayOneShot(click);				

@@ -25,8 +25,7 @@ public	class Pause_Menu : MonoBehaviour {
 	
 	public virtual void Update () {
 		if(Input.touchCount >0){
-			var touches=Input.touches;
-			foreach(Touch ua in touches){				
+			foreach(Touch ua in Input.touches){				
 				if(ua.phase==TouchPhase.Began){
 					if(car_texture.HitTest(ua.position)){
 						car_texture.texture=this.car_tex2d[1];
@@ -60,8 +59,7 @@ public	class Pause_Menu : MonoBehaviour {
 	}
 	
 	public virtual void buttonAction (PauseMenu menu) {
-		var selectedMenu=menu;
-		switch(selectedMenu){
+		switch(menu){
 		case PauseMenu.RESUME:
 			if(MenuSound.is_Sound_On)
 				GameObject.Find("GameMusic").SendMessage("GameMusicOn");
