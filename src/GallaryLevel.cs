@@ -65,18 +65,18 @@ public class GallaryLevel : MonoBehaviour
         }
         total_coins = PlayerPrefs.GetInt("coins");
         coins.text = string.Empty + total_coins;
-        foreach (Touch ua in Input.touches)
+        foreach (Touch touch in Input.touches)
         {
-            if (ua.phase == TouchPhase.Began && level_texture.HitTest(ua.position))
+            if (touch.phase == TouchPhase.Began && level_texture.HitTest(touch.position))
             {
                 if (MenuSound.is_Sound_On)
                     GetComponent<AudioSource>().PlayOneShot(Sound);
                 level_texture.texture = level_tex2d[1];
             }
-            if (ua.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended)
             {
                 level_texture.texture = level_tex2d[0];
-                if (level_texture.HitTest(ua.position))
+                if (level_texture.HitTest(touch.position))
                     buttonAction();
             }
         }
@@ -191,11 +191,11 @@ public class GallaryLevel : MonoBehaviour
     }
     public virtual bool IsMobile()
     {
-        bool flag = Application.platform == RuntimePlatform.Android;
-        if (!flag)
+        bool isMobile = Application.platform == RuntimePlatform.Android;
+        if (!isMobile)
         {
-            flag = (Application.platform == RuntimePlatform.IPhonePlayer);
+            isMobile = (Application.platform == RuntimePlatform.IPhonePlayer);
         }
-        return flag;
+        return isMobile;
     }
 }

@@ -63,18 +63,18 @@ public class GallaryScene : MonoBehaviour
         {
             Application.LoadLevel("MenuVehicle");
         }
-        foreach (Touch ua in Input.touches)
+        foreach (Touch touch in Input.touches)
         {
-            if (ua.phase == TouchPhase.Began && scene_texture.HitTest(ua.position))
+            if (touch.phase == TouchPhase.Began && scene_texture.HitTest(touch.position))
             {
                 if (MenuSound.is_Sound_On)
                     GetComponent<AudioSource>().PlayOneShot(Sound);
                 scene_texture.texture = scene_tex2d[1];
             }
-            if (ua.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended)
             {
                 scene_texture.texture = scene_tex2d[0];
-                if (scene_texture.HitTest(ua.position))
+                if (scene_texture.HitTest(touch.position))
                     StartCoroutine(buttonAction());
             }
         }
@@ -223,11 +223,11 @@ public class GallaryScene : MonoBehaviour
     }
     public virtual bool IsMobile()
     {
-        bool flag = Application.platform == RuntimePlatform.Android;
-        if (!flag)
+        bool isMobile = Application.platform == RuntimePlatform.Android;
+        if (!isMobile)
         {
-            flag = (Application.platform == RuntimePlatform.IPhonePlayer);
+            isMobile = (Application.platform == RuntimePlatform.IPhonePlayer);
         }
-        return flag;
+        return isMobile;
     }
 }

@@ -39,17 +39,17 @@ public class MainMenuButtons : MonoBehaviour
     }
     public virtual void Update()
     {
-        foreach (Touch ua in Input.touches)
+        foreach (Touch touch in Input.touches)
         {
-            if (ua.phase == TouchPhase.Began && car_texture.HitTest(ua.position))
+            if (touch.phase == TouchPhase.Began && car_texture.HitTest(touch.position))
             {
                 if (MenuSound.is_Sound_On)
                     GetComponent<AudioSource>().PlayOneShot(Sound);
                 car_texture.texture = car_tex2d[1];
             }
-            if (ua.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended)
             {
-                if (car_texture.HitTest(ua.position))
+                if (car_texture.HitTest(touch.position))
                     buttonAction();
                 car_texture.texture = car_tex2d[0];
             }
@@ -155,11 +155,11 @@ public class MainMenuButtons : MonoBehaviour
     }
     public virtual bool IsMobile()
     {
-        bool flag = Application.platform == RuntimePlatform.Android;
-        if (!flag)
+        bool isMobile = Application.platform == RuntimePlatform.Android;
+        if (!isMobile)
         {
-            flag = (Application.platform == RuntimePlatform.IPhonePlayer);
+            isMobile = (Application.platform == RuntimePlatform.IPhonePlayer);
         }
-        return flag;
+        return isMobile;
     }
 }

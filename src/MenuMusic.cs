@@ -36,9 +36,9 @@ public class MenuMusic : MonoBehaviour {
 
 	public virtual void Update () {
 		if(Input.touchCount >0){
-			foreach(Touch ua in Input.touches){
-				if(ua.phase==TouchPhase.Began){
-					if(menuSound.HitTest(ua.position)){
+			foreach(Touch touch in Input.touches){
+				if(touch.phase==TouchPhase.Began){
+					if(menuSound.HitTest(touch.position)){
 						
 						if(is_Music_On){	
 							is_Music_On=false;

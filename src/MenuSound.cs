@@ -35,9 +35,9 @@ public class MenuSound : MonoBehaviour {
 
 	public virtual void Update () {
 		if(Input.touchCount >0){
-			foreach(Touch ua in Input.touches){
-				if(ua.phase==TouchPhase.Began){
-					if(menuSound.HitTest(ua.position)){
+			foreach(Touch touch in Input.touches){
+				if(touch.phase==TouchPhase.Began){
+					if(menuSound.HitTest(touch.position)){
 
 						if(is_Sound_On){
 							is_Sound_On=false;

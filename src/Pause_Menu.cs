@@ -25,15 +25,15 @@ public	class Pause_Menu : MonoBehaviour {
 	
 	public virtual void Update () {
 		if(Input.touchCount >0){
-			foreach(Touch ua in Input.touches){				
-				if(ua.phase==TouchPhase.Began){
-					if(car_texture.HitTest(ua.position)){
+			foreach(Touch touch in Input.touches){				
+				if(touch.phase==TouchPhase.Began){
+					if(car_texture.HitTest(touch.position)){
 						car_texture.texture=this.car_tex2d[1];
 						audio.PlayOneShot(Sound);
 					}
 				}
-				if(ua.phase==TouchPhase.Ended){
-					if(car_texture.HitTest(ua.position)) buttonAction(menu);
+				if(touch.phase==TouchPhase.Ended){
+					if(car_texture.HitTest(touch.position)) buttonAction(menu);
 					car_texture.texture=this.car_tex2d[0];
 				}
 				
