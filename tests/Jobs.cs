@@ -1,11 +1,11 @@
-// One test a job of the game (../shared/jobs.md), each through the start's scenes and commands.
+// One test a job of the game, each through the start's scenes and commands.
 using UnityEngine;
 using Xunit;
 
 public class Jobs : Game
 {
 	[Fact]
-	public void J1_ShowroomSellsALockedCarAndPlaysAnOwnedOne()
+	public void ShowroomSellsALockedCarAndPlaysAnOwnedOne()
 	{
 		Start("MenuVehicle");
 		Do("click CarNext");
@@ -22,7 +22,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J2_MapChoiceSellsALockedMapAndGoesBack()
+	public void MapChoiceSellsALockedMapAndGoesBack()
 	{
 		Start("MenuScene");
 		Do("click SceneNext");
@@ -39,7 +39,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J3_LevelChoiceLocksUncompletedLevelsAndStartsTheFirst()
+	public void LevelChoiceLocksUncompletedLevelsAndStartsTheFirst()
 	{
 		Start("MenuScene");
 		Do("click Play", "run 1", "click LevelNext");
@@ -53,7 +53,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J4_MoreGamesOpensTheStorePage()
+	public void MoreGamesOpensTheStorePage()
 	{
 		Start("MenuVehicle");
 		Do("click More");
@@ -61,7 +61,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J5_SoundSwitchSilencesButtonClicks()
+	public void SoundSwitchSilencesButtonClicks()
 	{
 		Start("MenuVehicle");
 		Do("click Sound");
@@ -74,7 +74,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J6_MusicSwitchStartsAndStopsTheMenuMusic()
+	public void MusicSwitchStartsAndStopsTheMenuMusic()
 	{
 		Start("MenuVehicle");
 		var music = GameObject.Find("MainMusic").audio;
@@ -87,7 +87,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J7_DrivingMovesTheCarAndItsGauges()
+	public void DrivingMovesTheCarAndItsGauges()
 	{
 		Start("lvl1_1");
 		float fuel = Width("FuelBar");
@@ -102,7 +102,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J8_TouchPedalsDriveForwardOnTheRightHalf()
+	public void TouchPedalsDriveForwardOnTheRightHalf()
 	{
 		Start("lvl1_1", android: true);
 		Do("touch 700 100 Began", "run 1");
@@ -120,7 +120,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J9_PickupsAddTheirTagsValueAndRefillFuel()
+	public void PickupsAddTheirTagsValueAndRefillFuel()
 	{
 		Start("lvl1_1");
 		Do("axis Horizontal 1");
@@ -138,7 +138,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J10_GameOverShowsTheRunAndAddsItsCoins()
+	public void GameOverShowsTheRunAndAddsItsCoins()
 	{
 		PlayerPrefs.SetInt("coins", 100);
 		ToFirstLevel();
@@ -162,7 +162,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J11_LevelCompleteUnlocksAndLoadsTheNextLevel()
+	public void LevelCompleteUnlocksAndLoadsTheNextLevel()
 	{
 		ToFirstLevel();
 		int ads = Ads;
@@ -179,7 +179,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J12_PauseFreezesAndResumeRestores()
+	public void PauseFreezesAndResumeRestores()
 	{
 		Start("MenuVehicle");
 		Start("lvl1_1");
@@ -198,7 +198,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J13_GaugesTurnTheirNeedlesWithTheSpeed()
+	public void GaugesTurnTheirNeedlesWithTheSpeed()
 	{
 		Start("lvl1_1");
 		Do("axis Horizontal 1", "run 100");
@@ -209,7 +209,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J14_MessagesSwitchTheLevelMusicAndVolume()
+	public void MessagesSwitchTheLevelMusicAndVolume()
 	{
 		Start("lvl1_1");
 		var audio = GameObject.Find("GameMusic").audio;
@@ -223,7 +223,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J15_KeyboardCarDrivesAndIsRighted()
+	public void KeyboardCarDrivesAndIsRighted()
 	{
 		Start(Scenes.keyboardLevel);
 		float fuel = Width("FuelBar");
